@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ObjectPlacer : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
