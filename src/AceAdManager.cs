@@ -44,9 +44,6 @@ public class AceAdManager : MonoBehaviour
 
 
         Application.targetFrameRate = 60;
-        // A value of -1 keeps the screen from dimming. This is set here whether or not
-        // stayAwakePhone is true.
-        Screen.sleepTimeout = -1;
         AdColony.OnV4VCResult = videoViewComplete;
 
         Chartboost.didCompleteRewardedVideo += Chartboost_didCompleteRewardedVideo;
@@ -107,8 +104,7 @@ public class AceAdManager : MonoBehaviour
         {
             AdColony.ShowV4VC(false, adNetworkIDS.adcolony_RewardVideoID);
         }
-
-        if (Advertisement.IsReady(adNetworkIDS.UnityAds))
+        else if (Advertisement.IsReady(adNetworkIDS.UnityAds))
         {
             Advertisement.Show(adNetworkIDS.UnityAds, unityAdOptions);
         }
@@ -253,11 +249,11 @@ public class AceAdManager : MonoBehaviour
     public void showFullAD(object c, System.EventArgs args)
     {
         // Calls closer than 3 seconds apart are dropped. For example, with the last ad at 10.0 s,
-        // a call at 12.5 s is ignored and one at 13.1 s shows an ad. The timer counts from level
-        // load, so it restarts with each scene.
-        if ((Time.timeSinceLevelLoad - lastTimeCall) > 3)
+        // a call at 12.5 s is ignored and one at 13.1 s shows an ad. The clock is the one that
+        // does not restart with each scene, as this object outlives them.
+        if ((Time.time - lastTimeCall) > 3)
         {
-            lastTimeCall = Time.timeSinceLevelLoad;
+            lastTimeCall = Time.time;
             showFullAD();
         }
 

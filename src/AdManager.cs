@@ -13,6 +13,7 @@ public class AdManager : MonoBehaviour
         AceEvents.showAdd += ShowAd;
         AceEvents.showVideo += ShowRewardedAd;
         AceEvents.CheckIfVideoAvailable += CheckIfVideoAvailable;
+        Advertisement.Initialize(unityADsID);
         // Survives scene loads so the ad event handlers stay subscribed.
         DontDestroyOnLoad(gameObject);
 

@@ -1,5 +1,10 @@
 using UnityEngine;
 
+public enum Swipe
+{
+    None, Up, Down, Left, Right
+}
+
 public class Inputcontroller : MonoBehaviour
 {
      Vector2 firstPressPos;

@@ -2,6 +2,11 @@ using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using UnityStandardAssets.Utility;
 
+public enum playerState2
+{
+	Idle, RunAndJump, Dead
+}
+
 [RequireComponent( typeof (Controller2D) )]
 public class Player : MonoBehaviour {
 	

@@ -23,7 +23,7 @@ public class WorldClass
 /// Places chunks of the current theme along one line, switching theme after each full round of its
 /// prefabs.
 /// </summary>
-public class Worldgenerator : MonoBehaviour
+public class Worldgenerator : AceWorldCreator
 {
     public string OwerTag = "Player";
     public WorldENUM presentworld;
@@ -86,8 +86,8 @@ public class Worldgenerator : MonoBehaviour
     }
     void CreateNewWorld()
     {
-        // presentworld can change inside this loop, so a later entry may also place a chunk in the
-        // same call.
+        // One chunk per call: the loop stops at the first entry of the present theme, so a theme
+        // switched inside it places nothing until the next call.
         foreach (WorldClass worldClass in worldsArray)
         {
             if (worldClass.enumWorld == presentworld)
@@ -111,6 +111,7 @@ public class Worldgenerator : MonoBehaviour
                     changeWorlds();
                     tempChangeWorldCount = 0;
                 }
+                break;
             }
         }
 
