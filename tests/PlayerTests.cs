@@ -12,6 +12,11 @@ public class PlayerTests : GameTest
         Assert.Equal(0.5f, Y, 2);
         Assert.True(player.moveSpeed > 6);
         Assert.Equal((X / 1000).ToString("0.000"), ui.distanceText.text);
+        GameObject startingWorld = Gamecontroller.Static.startingWorld;
+        RunTo(42);
+        Assert.False(startingWorld);
+        Seconds(1);
+        Assert.Equal(0.5f, Y, 2);
     }
 
     [Fact]

@@ -18,8 +18,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f)
         {
-            GameObject g = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (g) Engine.destroys.Add((g, Engine.now + t));
+            if (obj is GameObject g && g) Engine.destroys.Add((g, Engine.now + t));
         }
 
         public static void DontDestroyOnLoad(Object obj)
