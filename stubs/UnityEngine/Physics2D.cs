@@ -15,7 +15,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public virtual Bounds bounds { get { return new Bounds { center = transform.position }; } }
 
         internal Rigidbody2D attachedRigidbody
         {
@@ -34,7 +33,7 @@ namespace UnityEngine
         public Vector2 offset;
 
         /// <summary>The box at the object's position, scaled by the absolute local scale.</summary>
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {
