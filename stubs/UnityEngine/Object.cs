@@ -82,12 +82,13 @@ namespace UnityEngine
                 {
                     object v = f.GetValue(from);
                     if (v is Object o && map.ContainsKey(o)) v = map[o];
-                    else if (v is Object[] arr) v = arr.Select(e => e != null && map.ContainsKey(e) ? map[e] : e).ToArray();
-                    if (v is Object[] remapped && f.FieldType.IsArray)
+                    else if (v is Object[] arr)
                     {
-                        var typed = Array.CreateInstance(f.FieldType.GetElementType(), remapped.Length);
-                        Array.Copy(remapped, typed, remapped.Length);
-                        v = typed;
+                        // A copy of the same element type, its entries pointed at their copies.
+                        var copy = (Object[])arr.Clone();
+                        for (int i = 0; i < copy.Length; i++)
+                            if (copy[i] != null && map.ContainsKey(copy[i])) copy[i] = map[copy[i]];
+                        v = copy;
                     }
                     f.SetValue(to, v);
                 }
