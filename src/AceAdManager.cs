@@ -31,12 +31,18 @@ public class AceAdManager : MonoBehaviour
 
 
     /// <summary>
-    /// The object survives scene loads, and the static reference points to the most recently
-    /// enabled instance. The AceEvents handlers are added each time the object is enabled.
+    /// The object survives scene loads, and the static reference points to the first instance; a
+    /// later one, as from a scene loaded again, destroys itself. The handlers are added each time
+    /// the object is enabled and removed when it is disabled.
     /// </summary>
     void OnEnable()
 
     {
+        if (staticInstance && staticInstance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(this.gameObject);
         staticInstance = this;
         AceEvents.showAdd += showFullAD;
@@ -53,6 +59,14 @@ public class AceAdManager : MonoBehaviour
         unityAdOptions = new ShowOptions();
         unityAdOptions.resultCallback = onUnityVideoView;
         AceEvents.CheckIfVideoAvailable += CheckIfVideoAvailable;
+    }
+
+    void OnDisable()
+    {
+        AceEvents.showAdd -= showFullAD;
+        AceEvents.showVideo -= ShowVideoRewardAd;
+        Chartboost.didCompleteRewardedVideo -= Chartboost_didCompleteRewardedVideo;
+        AceEvents.CheckIfVideoAvailable -= CheckIfVideoAvailable;
     }
 
     void CheckIfVideoAvailable(object obj, EventArgs args)
@@ -116,7 +130,8 @@ public class AceAdManager : MonoBehaviour
     }
     private void videoViewComplete(bool success, string CoinsName, int CoinsAwarded)
     {
-        playerWatchedVideo();
+        if (success)
+            playerWatchedVideo();
     }
 
     /// <summary>
@@ -390,8 +405,10 @@ public class AceAdManager : MonoBehaviour
             adUnitId = adNetworkIDS.admobInterstitial_ID;
         }
 
-        // A new InterstitialAd object replaces the old one each time, and the handlers are
-        // attached to the new object.
+        // A new InterstitialAd object replaces the old one each time, which is destroyed first, and
+        // the handlers are attached to the new object.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         interstitial.AdLoaded += HandleInterstitialLoaded;
         interstitial.AdFailedToLoad += HandleInterstitialFailedToLoad;

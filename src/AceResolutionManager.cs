@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class AceResolutionManager : MonoBehaviour {
-    private void OnEnable() {
+    private void Start() {
         Start3();
         Debug.Log(SystemInfo.systemMemorySize);
     }

@@ -10,6 +10,12 @@ public class AdManager : MonoBehaviour
     int currencyAmountToAward = 50;
     void OnEnable()
     {
+        // A second manager, as from its scene loaded again, destroys itself.
+        if (FindObjectsOfType<AdManager>().Length > 1)
+        {
+            Destroy(gameObject);
+            return;
+        }
         AceEvents.showAdd += ShowAd;
         AceEvents.showVideo += ShowRewardedAd;
         AceEvents.CheckIfVideoAvailable += CheckIfVideoAvailable;
@@ -22,11 +28,12 @@ public class AdManager : MonoBehaviour
 
      AceEvents.showAdd -= ShowAd;
         AceEvents.showVideo -= ShowRewardedAd;
+        AceEvents.CheckIfVideoAvailable -= CheckIfVideoAvailable;
     }
 
     void CheckIfVideoAvailable(object obj, EventArgs args)
     {
-        // Both screens get the same default-placement readiness result.
+        // Both screens get the readiness of the rewarded placement that ShowRewardedAd shows.
         Ace_InGameUiController.isVideoAvailable = isVideoAdAvailable();
         WatchvideotoGetcoins.isVideoAvailable = isVideoAdAvailable();
     }
@@ -35,7 +42,7 @@ public class AdManager : MonoBehaviour
 
     private bool isVideoAdAvailable()
     {
-        return Advertisement.IsReady();
+        return Advertisement.IsReady("rewardedVideoZone");
     }
     public void ShowAd(object obj, EventArgs args)
     {

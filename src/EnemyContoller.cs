@@ -40,8 +40,10 @@ public class EnemyContoller : MonoBehaviour {
 	}
 
 	public void ResetEnemy(){
-		// Re-runs the type-based setup, so type2 finds the player by tag again.
+		// Re-runs the type-based setup, so type2 finds the player by tag again, and undoes the hit.
 		Start();
+		GetComponent<BoxCollider2D>().enabled = true;
+		GetComponent<Rigidbody2D>().isKinematic = false;
 	}
 	
 	// Update is called once per frame

@@ -568,6 +568,7 @@ public class Player : MonoBehaviour {
 			int time = 10;
 			// Magnet lasts 10 seconds plus 5 per saved "Magnet" level; level 2 gives 20 seconds.
 			time += (5*PlayerPrefs.GetInt("Magnet", 0));
+			CancelInvoke("switchOffMagnet");
 			Invoke("switchOffMagnet",time);
 			AceEvents.OnPlayerMagnetPickUp(time,null);
 		}

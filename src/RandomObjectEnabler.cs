@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Disables every object when enabled, then turns on NumOfEnableObjs random ones in Start; picks
+/// Disables every object when it wakes, then turns on NumOfEnableObjs random ones in Start; picks
 /// can repeat, so fewer objects may end up active.
 /// </summary>
 public class RandomObjectEnabler : MonoBehaviour {
@@ -9,7 +9,7 @@ public class RandomObjectEnabler : MonoBehaviour {
 	public GameObject[] objects;
 	public int NumOfEnableObjs;
 	
-	void OnEnable () {
+	void Awake () {
 		foreach(GameObject temp in objects)
 		{
 			temp.SetActive(false);

@@ -28,6 +28,22 @@ public class AdTests : GameTest
     }
 
     [Fact]
+    public void AReEnabledOrSecondManagerPaysOnceAndAFailedAdColonyViewPaysNothing()
+    {
+        AceAdManager ads = Start("MainMenu");
+        ads.gameObject.SetActive(false);
+        ads.gameObject.SetActive(true);
+        Scenes.CreateAdManager();
+        Engine.Frame();
+        Assert.Same(ads, AceAdManager.staticInstance);
+        Engine.Click("VideoForCoins");
+        Engine.Frame();
+        Assert.Equal(50, PlayerPrefs.GetInt("TotalCurrency"));
+        AdColony.OnV4VCResult(false, "coins", 50);
+        Assert.Equal(50, PlayerPrefs.GetInt("TotalCurrency"));
+    }
+
+    [Fact]
     public void MainMenuHidesTheVideoButtonWithoutFillAndShowsCoinsAdded()
     {
         Chartboost.Fill = Advertisement.Fill = AdColony.Fill = false;
@@ -87,6 +103,7 @@ public class AdTests : GameTest
     public void UnityAdsManagerShowsAdsAndPaysCoinsThroughTotalCurrency()
     {
         Scenes.Make("AdManager").AddComponent<AdManager>();
+        Scenes.Make("AdManager").AddComponent<AdManager>(); // as when its scene loads again
         Engine.LoadScene("MainMenu");
         Engine.Frame();
         Assert.Contains("[Unity Ads] video shown", Output(() => AceEvents.showAdd(null, null)));

@@ -93,12 +93,17 @@ public class PartsTests : GameTest
     [InlineData(1920, 1080, 1, 1280, 720)]
     [InlineData(1080, 2340, 1, 696, 1509)]
     [InlineData(1080, 2340, 0, 1080, 2340)]
-    public void ResolutionManagerLowersTheResolution(int width, int height, int resolutions, int newWidth, int newHeight)
+    public void ResolutionManagerLowersTheResolutionOnce(int width, int height, int resolutions, int newWidth, int newHeight)
     {
         Screen.width = width;
         Screen.height = height;
         Screen.resolutions = new Resolution[resolutions];
-        Scenes.Make("Resolution").AddComponent<AceResolutionManager>();
+        GameObject manager = Scenes.Make("Resolution");
+        manager.AddComponent<AceResolutionManager>();
+        Engine.Frame();
+        manager.SetActive(false);
+        manager.SetActive(true);
+        Engine.Frame();
         Assert.Equal(new[] { newWidth, newHeight, 30 }, new[] { Screen.width, Screen.height, Application.targetFrameRate });
     }
 

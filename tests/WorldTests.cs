@@ -93,6 +93,11 @@ public class WorldTests : GameTest
         Assert.False(runner.GetComponent<BoxCollider2D>().enabled);
         Assert.True(runner.GetComponent<Rigidbody2D>().isKinematic);
         Assert.True(InState(runner.EnemyAnim, "Attack"));
+
+        runner.ResetEnemy();
+        Assert.Equal(EnemyContoller.enemyStates.Run, runner.currentState);
+        Assert.True(runner.GetComponent<BoxCollider2D>().enabled);
+        Assert.False(runner.GetComponent<Rigidbody2D>().isKinematic);
     }
 
     [Fact]

@@ -76,5 +76,8 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Play("interstitial");
         }
+
+        /// <summary>Frees the ad; it can no longer be shown.</summary>
+        public void Destroy() { loaded = false; }
     }
 }

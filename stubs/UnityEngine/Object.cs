@@ -244,6 +244,11 @@ namespace UnityEngine
         {
             Engine.invokes.Add((this, methodName, Engine.now + time));
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        }
     }
 
     public enum Space { World, Self }
