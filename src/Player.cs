@@ -447,12 +447,12 @@ public class Player : MonoBehaviour {
 
 			if(CurrentWorld == currentWorld.forest)
 			{
-				GameObject dustPartical  = Instantiate(ForestRockPartical, Hit.contacts[0].point, Quaternion.identity) as GameObject;
+				Instantiate(ForestRockPartical, Hit.contacts[0].point, Quaternion.identity);
 				Destroy(Hit.gameObject);
 			}
 			else
 			{
-				GameObject dustPartical  = Instantiate(IceRockpartical, Hit.contacts[0].point, Quaternion.identity)as GameObject;
+				Instantiate(IceRockpartical, Hit.contacts[0].point, Quaternion.identity);
 				Destroy(Hit.gameObject);
 			}
 			Hit.gameObject.GetComponent<AutoMoveAndRotate>().enabled = false;
@@ -465,12 +465,12 @@ public class Player : MonoBehaviour {
 			
 			if(CurrentWorld == currentWorld.forest)
 			{
-				GameObject dustPartical  = Instantiate(ForestRockPartical, Hit.contacts[0].point, Quaternion.identity)as GameObject;
+				Instantiate(ForestRockPartical, Hit.contacts[0].point, Quaternion.identity);
 				Destroy(Hit.gameObject);
 			}
 			else
 			{
-				GameObject dustPartical  = Instantiate(IceRockpartical, Hit.contacts[0].point, Quaternion.identity)as GameObject;
+				Instantiate(IceRockpartical, Hit.contacts[0].point, Quaternion.identity);
 				Destroy(Hit.gameObject);
 			}
 			Hit.gameObject.GetComponent<AutoMoveAndRotate>().enabled = false;
@@ -530,7 +530,7 @@ public class Player : MonoBehaviour {
 		else if(incoming.name.Contains("Barrel") && !Specialpower)
 		{
 			incoming.gameObject.SetActive(false);
-			GameObject fireBarrelClone = Instantiate (barrelPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			GameObject fireBarrelClone = Instantiate (barrelPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 			if(AceEvents.playSingleshotsounds!=null)
 			AceEvents.playSingleshotsounds("Barrel",null);
 			Destroy(fireBarrelClone,1);
@@ -550,7 +550,7 @@ public class Player : MonoBehaviour {
 			else if(incoming.name.Contains("Barrel") && Specialpower)
 			{
 				incoming.gameObject.SetActive(false);
-				GameObject fireBarrelClone = Instantiate (barrelPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				GameObject fireBarrelClone = Instantiate (barrelPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 				if(AceEvents.playSingleshotsounds!=null)
 				AceEvents.playSingleshotsounds("Barrel",null);
 				Destroy(fireBarrelClone,1);
@@ -574,7 +574,7 @@ public class Player : MonoBehaviour {
 		}
 		else if(incoming.name.Contains("Wood") && !Specialpower)
 		{			
-			GameObject woodpartical = Instantiate (WoodPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+			Instantiate (WoodPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 
 			if(AceEvents.playSingleshotsounds!=null)
 			AceEvents.playSingleshotsounds("Wood",null);
@@ -589,13 +589,13 @@ public class Player : MonoBehaviour {
 			
 			if(CurrentWorld == currentWorld.forest)
 			{
-				GameObject standingRockparticalClone = Instantiate (StandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				Instantiate (StandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 				if(AceEvents.playSingleshotsounds!=null)
 				AceEvents.playSingleshotsounds("Rock",null);
 			}
 			else
 			{
-				GameObject standingRockparticalClone = Instantiate (IceStandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				Instantiate (IceStandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 				if(AceEvents.playSingleshotsounds!=null)
 				AceEvents.playSingleshotsounds("Rock",null);
 			}
@@ -614,13 +614,13 @@ public class Player : MonoBehaviour {
 			
 			if(CurrentWorld == currentWorld.forest)
 			{
-				GameObject standingRockparticalClone = Instantiate (StandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				Instantiate (StandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 				
 				Destroy(incoming.gameObject);
 			}
 			else
 			{
-				GameObject standingRockparticalClone = Instantiate (IceStandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity) as GameObject;
+				Instantiate (IceStandingRockPartical, ThisTrans.position +new Vector3(0,0,0), Quaternion.identity);
 				Destroy(incoming.gameObject);
 				
 			}
@@ -638,7 +638,7 @@ public class Player : MonoBehaviour {
 					go = IceRocks[Random.Range(0,IceRocks.Length)];
 
 				}
-				GameObject temp = Instantiate(go as GameObject, ThisTrans.transform.position + new Vector3(40,1,0), Quaternion.identity)as GameObject;
+				GameObject temp = Instantiate(go, ThisTrans.transform.position + new Vector3(40,1,0), Quaternion.identity);
 				Destroy(temp,15.0f);
 
 				lastRockTime = Time.timeSinceLevelLoad;
