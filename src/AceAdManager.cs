@@ -337,12 +337,12 @@ public class AceAdManager : MonoBehaviour
 
         if (GUI.Button(new Rect(0,200, 400, 120), "chartboost FullScreen"))
         { 
-            var result=showChartBoostInterstial();
+            showChartBoostInterstial();
 
         }
         if (GUI.Button(new Rect(0,400, 400, 120), "chartboost video"))
         { 
-            var result= showChartBoostVideo();
+            showChartBoostVideo();
 
         }
 
@@ -400,10 +400,7 @@ public class AceAdManager : MonoBehaviour
 
     public void RequestInterstitial()
     {
-        string adUnitId = "unused";
-        {
-            adUnitId = adNetworkIDS.admobInterstitial_ID;
-        }
+        string adUnitId = adNetworkIDS.admobInterstitial_ID;
 
         // A new InterstitialAd object replaces the old one each time, which is destroyed first, and
         // the handlers are attached to the new object.
