@@ -237,7 +237,7 @@ public class AceAdManager : MonoBehaviour
 
         if (stayAwakePhone)
         {
-            Screen.sleepTimeout = -1;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
         }
 
         if (Advertisement.isSupported)

@@ -89,11 +89,11 @@ public class AdTests : GameTest
     }
 
     [Theory]
-    [InlineData(true, -1)]
-    [InlineData(false, -2)]
+    [InlineData(true, SleepTimeout.NeverSleep)]
+    [InlineData(false, SleepTimeout.SystemSetting)]
     public void ScreenStaysAwakeOnlyWhenAsked(bool stayAwake, int sleepTimeout)
     {
-        Screen.sleepTimeout = -2;
+        Screen.sleepTimeout = SleepTimeout.SystemSetting;
         Scenes.CreateAdManager().stayAwakePhone = stayAwake;
         Engine.Frame();
         Assert.Equal(sleepTimeout, Screen.sleepTimeout);

@@ -70,9 +70,14 @@ namespace UnityEngine
         public int width, height;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1, SystemSetting = -2;
+    }
+
     public static class Screen
     {
-        public static int width = 1280, height = 720, sleepTimeout = -2;
+        public static int width = 1280, height = 720, sleepTimeout = SleepTimeout.SystemSetting;
         public static Resolution[] resolutions = new Resolution[0];
 
         public static void SetResolution(int width, int height, bool fullscreen)
