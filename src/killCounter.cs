@@ -13,7 +13,7 @@ public class killCounter : MonoBehaviour {
         // Counts enables: the third shows +3 and adds 15 score.
         kills++;
         killCount.text= "+"+kills;
-        BCount.text = ""+kills*5;
-        AceEvents.AddScore.Invoke(kills*5, null);
+        BCount.text = ""+kills*banana;
+        AceEvents.AddScore.Invoke(kills*banana, null);
     }
 }
