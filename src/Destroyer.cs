@@ -9,7 +9,7 @@ public class Destroyer : MonoBehaviour
         // Destroys the parent when present, removing the whole group, not only this child.
         if (transform.parent != null)
         {
-            Destroy(transform.parent.gameObject, 00f);
+            Destroy(transform.parent.gameObject, 0f);
 
         }
         else
