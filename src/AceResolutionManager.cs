@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class AceResolutionManager : MonoBehaviour {
     private void Start() {
-        Start3();
+        LowerFrameRateAndResolution();
         Debug.Log(SystemInfo.systemMemorySize);
     }
-    void Start3(){
+    void LowerFrameRateAndResolution(){
         Application.targetFrameRate = 30;
 
         // Screens wider than 1500 pixels get a fixed 1280x720.
